@@ -66,7 +66,6 @@ public class ClickValue : MonoBehaviour {
 			PlayerSaves.SetString("clickItemPrice", storeItemPrice.text);
 			PlayerSaves.SetString("clickItemLV", storeItemLV.text);
 			PlayerSaves.SetString("clickItemWorth", storeItemWorth.text);
-			PlayerSaves.SetString("clickValue", storeItemWorth.text);
 			//Save the score label into score saves
 			PlayerSaves.SetString("score", scoreLbl.text);
 			

@@ -52,7 +52,6 @@ public class MainScript : MonoBehaviour {
 		InvokeRepeating("SaveCoins", 30, 30);
 		
 		IABAndroid.init("YOUR_GOOGLE_PLAY_LICENSE_KEY");
-		IABAndroidManager.purchaseSucceededEvent += AndroidPurchaseSucceeded;
 	
 	}
 	

@@ -29,6 +29,7 @@ public class PopUp : MonoBehaviour {
 	
 	IEnumerator Show()
 	{
+		pplbl.text = pptext;
 		while(count < 100)
 		{
 			transform.position = new Vector3(transform.position.x-100, transform.position.y, transform.position.z);

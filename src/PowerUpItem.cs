@@ -31,6 +31,7 @@ public class PowerUpItem : MonoBehaviour {
 	
 	void AndroidPurchaseSucceeded(string ID)
 	{
+		if(ID != name) return;
 		if(ID == "removeads")
 		{
 			PlayerSaves.SetBool("adfree", true);

@@ -58,7 +58,7 @@ public class cashScript : MonoBehaviour {
 		Debug.Log("Clicked!");
 		
 		//Add the points on all the clicks
-		NGUITools.AddChild(gameObject, points);
+		NGUITools.AddChild(transform.parent.gameObject, points);
 		
 		//Add the coins on all the clicks
 		scorelbl.text = (long.Parse(scorelbl.text) + (long.Parse(global.clickValue)*20)).ToString();
