@@ -64,7 +64,9 @@ public static class Scene {
 	static GameObject Add(string name, string tag = null, GameObject parent = null, Vector3? position = null) {
 		GameObject gameObject = new GameObject(name, parent?.transform);
 		gameObject.tag = tag;
-		gameObject.transform.position = position ?? gameObject.transform.position;
+		if (position != null) {
+			gameObject.transform.position = position.Value;
+		}
 		return gameObject;
 	}
 

@@ -278,10 +278,11 @@ namespace UnityEngine {
 			return (int)Math.Ceiling(seconds / (double)frameTime - 0.0001);
 		}
 
-		// Runs the routine up to its next yield, then waits for its WaitForSeconds to be over (0 = next frame).
+		// Runs the routine up to its next yield, then, while its object is in the scene, waits for its WaitForSeconds
+		// to be over (0 = next frame).
 		internal static void Step(MonoBehaviour owner, IEnumerator routine) {
 			try {
-				if (routine.MoveNext()) {
+				if (routine.MoveNext() && scene.Contains(owner.gameObject)) {
 					waiting.Add((owner, routine, frame + Math.Max(1, Frames((routine.Current as WaitForSeconds)?.seconds ?? 0))));
 				}
 			} catch (Exception e) {
