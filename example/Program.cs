@@ -54,6 +54,7 @@ public static class Scene {
 		Add("Leaderboard").AddComponent<Leaderboard>();
 		Item<StoreItem>("Item1", "100", "0", "1").storeItemID = "1";
 		Item<StoreItem>("Item16", "10000", "0", "50").storeItemID = "16";
+		Item<StoreItem>("Item17", "20000", "0", "100").storeItemID = "17";
 		Item<ClickValue>("ClickItem", "100", "1", "2");
 		foreach (string powerUp in new[] { "removeads", "doublecoin", "doubleearning", "coinblast" }) {
 			Add(powerUp).AddComponent<PowerUpItem>();

@@ -78,8 +78,8 @@ public class MainScript : MonoBehaviour {
 					time = 1f/ps;
 					score += 1;
 				}else{
-					//If 100 or above, add a 25th of ps every 0.02 seconds
-					time = 0.02f;
+					//If 100 or above, add a 25th of ps every 0.04 seconds
+					time = 0.04f;
 					ps = ps/25;
 					score += ps;
 				}

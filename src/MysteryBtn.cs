@@ -86,8 +86,8 @@ public class MysteryBtn : MonoBehaviour {
 	
 	void Set()
 	{
-		//Set the cost label to coin worth of (step + 1) * 9000000
-		GameObject.Find("cost").GetComponent<UILabel>().text = ((step+1)*1000000*9).ToString();	
+		//Set the cost label to coin worth of the saved mysteryStep * 9000000
+		GameObject.Find("cost").GetComponent<UILabel>().text = (PlayerSaves.GetInt("mysteryStep")*1000000*9).ToString();	
 	}
 
 }

@@ -30,6 +30,7 @@ public class PopUp : MonoBehaviour {
 	IEnumerator Show()
 	{
 		pplbl.text = pptext;
+		count = 0;
 		while(count < 100)
 		{
 			transform.position = new Vector3(transform.position.x-100, transform.position.y, transform.position.z);

@@ -44,7 +44,8 @@ public class StoreItem : MonoBehaviour {
 			//If not played yet, save storeItemPrice.text and storeItemLV.text as playersaves labels
 			PlayerSaves.SetString("storeItemPrice"+storeItemID, storeItemPrice.text);
 			PlayerSaves.SetString("storeItemLV"+storeItemID, storeItemLV.text);
-			PlayerSaves.SetBool("hasPlayedUpdate1", true);
+			//Mark the update as played once every item has started, so each item saves its own labels first
+			Invoke("SetPlayedUpdate1", 0);
 		}else{	
 			//If already played, set the text of storeItemPrice and storeItemLV to text saved in playersaves
 			storeItemPrice.text = PlayerSaves.GetString("storeItemPrice"+storeItemID);
@@ -82,6 +83,11 @@ public class StoreItem : MonoBehaviour {
 	
 	long Percent(long full, long percent)
 	{
-		return (long.Parse(((full/100)*percent).ToString()));
+		return (long.Parse(((full*percent)/100).ToString()));
+	}
+	
+	void SetPlayedUpdate1()
+	{
+		PlayerSaves.SetBool("hasPlayedUpdate1", true);
 	}
 }

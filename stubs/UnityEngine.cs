@@ -108,11 +108,11 @@ namespace UnityEngine {
 		}
 
 		public void Invoke(string methodName, float time) {
-			StartCoroutine(Invoking(methodName, time, -1));
+			Engine.Later(this, Invoking(methodName, time, -1));
 		}
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate) {
-			StartCoroutine(Invoking(methodName, time, repeatRate));
+			Engine.Later(this, Invoking(methodName, time, repeatRate));
 		}
 
 		IEnumerator Invoking(string methodName, float time, float repeatRate) {
@@ -253,15 +253,25 @@ namespace UnityEngine {
 		// Starts what was added since, then runs frames for that much game time.
 		public static void Run(float seconds) {
 			StartNew();
+			RunDue();
 			for (int count = Frames(seconds); count > 0; count--) {
 				frame++;
 				StartNew();
-				foreach (var due in waiting.Where(w => w.frame <= frame).ToList()) {
-					if (waiting.Remove(due)) {
-						Step(due.owner, due.routine);
-					}
+				RunDue();
+			}
+		}
+
+		static void RunDue() {
+			foreach (var due in waiting.Where(w => w.frame <= frame).ToList()) {
+				if (waiting.Remove(due)) {
+					Step(due.owner, due.routine);
 				}
 			}
+		}
+
+		// An invoke runs in this frame once the objects added so far have started.
+		internal static void Later(MonoBehaviour owner, IEnumerator routine) {
+			waiting.Add((owner, routine, frame));
 		}
 
 		static void StartNew() {

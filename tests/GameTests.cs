@@ -65,6 +65,8 @@ public class CoinTests : SceneTests {
 		Assert.Equal("1", ClickValue());
 		Assert.Equal("100", PlayerSaves.GetString("storeItemPrice1"));
 		Assert.Equal("10000", PlayerSaves.GetString("storeItemPrice16"));
+		Assert.Equal("20000", PlayerSaves.GetString("storeItemPrice17"));
+		Assert.Equal("20000", Text("Item17/storeItemPrice"));
 		Assert.Equal("2", PlayerSaves.GetString("clickItemWorth"));
 		Engine.Run(14.9f);
 		Assert.False(PlayerSaves.GetBool("hasPlayed"));
@@ -154,6 +156,10 @@ public class CoinTests : SceneTests {
 		Assert.Equal(-99, Position("PopUp").x);
 		Engine.Run(20);
 		Assert.Equal(-9999, Position("PopUp").x);
+		GameObject.Find("PopUp").GetComponent<PopUp>().ShowPopUp("Again", 0.1f);
+		Assert.Equal("Again", Text("pplbl"));
+		Engine.Run(20);
+		Assert.Equal(-19999, Position("PopUp").x);
 	}
 }
 
