@@ -74,7 +74,6 @@ public class count10 : MonoBehaviour {
 		// Drains 0.1 per second, from 1 to 0 over ten seconds.
 		for (int step = 0; step < 10; step++) {
 			yield return new WaitForSeconds(1f);
-			label = GetComponent<UILabel> ();
 			label.text = (int.Parse (label.text) - 1).ToString ();
 			bar10.value -= .1f;
 		}
