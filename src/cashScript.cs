@@ -27,7 +27,6 @@ public class cashScript : MonoBehaviour {
 		scorelbl = GameObject.FindGameObjectWithTag("score").GetComponent<UILabel>();
 
 		//Set a random transform on one-direction within -0.4 to 0.4
-		Random rnd = new Random();
 		transform.position = new Vector3(transform.position.x+Random.Range(0.4f,-0.4f), transform.position.y+3, transform.position.z);
 		
 		//Start moving it down the whole time
